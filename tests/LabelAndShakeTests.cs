@@ -1,0 +1,70 @@
+using System.Collections.Generic;
+using System.Linq;
+using UnityEngine;
+using UnityEngine.UI;
+using Xunit;
+
+// The engine's time, input and singletons are shared, so the tests run one at a time.
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+public class LabelAndShakeTests {
+	public static void Frames(float Seconds) {
+		for (float t = 0; t < Seconds; t += 1 / 60f) Host.RunFrame(1 / 60f);
+	}
+
+	static T Wired<T>(string Field, Component Value) where T : MonoBehaviour, new() {
+		T Behaviour = new GameObject(typeof(T).Name).AddComponent<T>();
+		if (Field != null) Host.Wire(Behaviour, Field, Value);
+		return Behaviour;
+	}
+
+	[Theory]
+	[InlineData(1234.5, "$1234.50")]
+	[InlineData(-5, "$0.00")]
+	public void MoneyLabelFadesToTheNewAmount(decimal Value, string Shown) {
+		Text Amount = new GameObject("Amount").AddComponent<Text>();
+		MoneyLabel Label = Wired<MoneyLabel>("TextValue", Amount);
+		Frames(0.1f);
+		Label.SetValue(Value);
+		Frames(0.5f);
+		Assert.Equal(Shown, Amount.text);
+	}
+
+	[Fact]
+	public void ScalingLabelPulsesUntilShownOrHidden() {
+		Text Content = new GameObject("Content").AddComponent<Text>();
+		ScalingLabel Label = Wired<ScalingLabel>("Content", Content);
+		Label.ShowScaling("Win!", 2);
+		List<float> Scales = new List<float>();
+		for (int i = 0; i < 60; i++) { Host.RunFrame(1 / 60f); Scales.Add(Label.transform.localScale.x); }
+		Assert.Equal("Win!", Content.text);
+		Assert.True(Scales.Max() > 1.05f);
+		Assert.Equal(1, Scales.Skip(Scales.IndexOf(Scales.Max())).Min(), 3);
+
+		Frames(0.2f);
+		Label.Show("Bet");
+		Frames(0.5f);
+		Assert.Equal(1, Label.transform.localScale.x);
+		Label.Hide();
+		Assert.False(Label.gameObject.activeSelf);
+	}
+
+	[Fact]
+	public void ShakeMovesAndComesBackOncePerCall() {
+		ShakeEffect Shaken = Wired<ShakeEffect>(null, null);
+		Shaken.transform.position = new Vector3(2, 1, 0);
+		Shaken.CallShake(1);
+		Frames(0.1f);
+		Assert.Equal(2, Shaken.transform.position.x);
+
+		Shaken.CallShake(3);
+		float Farthest = 0;
+		for (int i = 0; i < 60; i++) {
+			Host.RunFrame(1 / 60f);
+			if (i == 0) Shaken.CallShake(5);
+			Farthest = System.Math.Max(Farthest, System.Math.Abs(Shaken.transform.position.x - 2));
+		}
+		Assert.Equal(3, Farthest, 3);
+		Assert.Equal((2f, 1f), (Shaken.transform.position.x, Shaken.transform.position.y));
+	}
+}
