@@ -156,9 +156,9 @@ public class PokerHand {
 
 	public string HandValueFive {
 		get {
-			// After sorting with the Ace (1) last, it is the final card only when an Ace is
-			// present, which marks the royal case.
-			if (isStraight() && isFlush()) return (Cards[Cards.Count - 1].Number == 1 ? "Royale Flush!" : "Straight Flush!");
+			// A straight flush that holds both a King and an Ace runs from 10 to the Ace, in
+			// whatever order the cards were dealt: the royal case.
+			if (isStraight() && isFlush()) return (Cards.Exists(c => c.Number == 13) && Cards.Exists(c => c.Number == 1) ? "Royale Flush!" : "Straight Flush!");
 			else if (isFourOfAKind())    return "Four of a kind!";
 			else if (isThreeOfAKind() && isPair()) return "Full House!";
 			else if (isStraight())       return "Straight!";
@@ -199,15 +199,16 @@ public class PokerHand {
 	}
 
 	/// <summary>
-	/// An Ace may sit at either end: after a King (high) or below a Two (low). The order of the
-	/// compares depends on the descending sort.
+	/// An Ace may sit at either end: after a King (high) or below a Two (low), and only one Ace
+	/// may close it. The order of the compares depends on the descending sort, which puts the
+	/// Aces last and the card above them at OrderedList.Count - 2.
 	/// </summary>
 	private bool isStraight(){
 		var OrderedList = Cards.OrderByDescending(a => a.Number).ToList();
 		int Compare = OrderedList[0].Number;
 		for (int i = 1; i < OrderedList.Count; i++) {
-			if (OrderedList[i].Number == 1) {
-				if (OrderedList[0].Number != 13 && OrderedList[OrderedList.Count - 1].Number != 13 && OrderedList[1].Number != 2) {
+			if (OrderedList[i].Number == 1 && Compare != 1) {
+				if (OrderedList[0].Number != 13 && OrderedList[OrderedList.Count - 1].Number != 13 && OrderedList[OrderedList.Count - 2].Number != 2) {
 					return false;
 				}
 			} else if (Compare - 1 != OrderedList[i].Number) {

@@ -34,6 +34,16 @@ public class HandTests {
 	}
 
 	[Fact]
+	public void AcesRankWhereverTheyAreDealt() {
+		// The royal flush with its Ace dealt first, A-2-3-4-5 of mixed suits, and two Aces beside a King.
+		Assert.Equal("Royale Flush!", Hand(1, 10, 11, 12, 13).HandValueFive);
+		Assert.Equal("Straight Flush!", Hand(1, 2, 3, 4, 5).HandValueFive);
+		Assert.Equal("Straight!", Hand(1, 15, 29, 43, 5).HandValueFive);
+		Assert.Equal("Pair!", Hand(1, 27, 26).HandValueThree);
+		Assert.Equal("Pair!", Hand(1, 27, 26, 25, 24).HandValueFive);
+	}
+
+	[Fact]
 	public void ColourIsRedBlackOrMixed() {
 		Assert.Equal(0, Hand(1, 14, 5).ColorForThree);
 		Assert.Equal(1, Hand(27, 40, 30).ColorForThree);
