@@ -8,10 +8,6 @@ using Xunit;
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
 
 public class LabelAndShakeTests {
-	public static void Frames(float Seconds) {
-		for (float t = 0; t < Seconds; t += 1 / 60f) Host.RunFrame(1 / 60f);
-	}
-
 	static T Wired<T>(string Field, Component Value) where T : MonoBehaviour, new() {
 		T Behaviour = new GameObject(typeof(T).Name).AddComponent<T>();
 		if (Field != null) Host.Wire(Behaviour, Field, Value);
@@ -24,9 +20,9 @@ public class LabelAndShakeTests {
 	public void MoneyLabelFadesToTheNewAmount(decimal Value, string Shown) {
 		Text Amount = new GameObject("Amount").AddComponent<Text>();
 		MoneyLabel Label = Wired<MoneyLabel>("TextValue", Amount);
-		Frames(0.1f);
+		Scene.Run(0.1f);
 		Label.SetValue(Value);
-		Frames(0.5f);
+		Scene.Run(0.5f);
 		Assert.Equal(Shown, Amount.text);
 	}
 
@@ -41,9 +37,9 @@ public class LabelAndShakeTests {
 		Assert.True(Scales.Max() > 1.05f);
 		Assert.Equal(1, Scales.Skip(Scales.IndexOf(Scales.Max())).Min(), 3);
 
-		Frames(0.2f);
+		Scene.Run(0.2f);
 		Label.Show("Bet");
-		Frames(0.5f);
+		Scene.Run(0.5f);
 		Assert.Equal(1, Label.transform.localScale.x);
 		Label.Hide();
 		Assert.False(Label.gameObject.activeSelf);
@@ -54,7 +50,7 @@ public class LabelAndShakeTests {
 		ShakeEffect Shaken = Wired<ShakeEffect>(null, null);
 		Shaken.transform.position = new Vector3(2, 1, 0);
 		Shaken.CallShake(1);
-		Frames(0.1f);
+		Scene.Run(0.1f);
 		Assert.Equal(2, Shaken.transform.position.x);
 
 		Shaken.CallShake(3);
