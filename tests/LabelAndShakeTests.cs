@@ -10,7 +10,7 @@ using Xunit;
 public class LabelAndShakeTests {
 	static T Wired<T>(string Field, Component Value) where T : MonoBehaviour, new() {
 		T Behaviour = new GameObject(typeof(T).Name).AddComponent<T>();
-		if (Field != null) Host.Wire(Behaviour, Field, Value);
+		Host.Wire(Behaviour, Field, Value);
 		return Behaviour;
 	}
 
@@ -32,7 +32,7 @@ public class LabelAndShakeTests {
 		ScalingLabel Label = Wired<ScalingLabel>("Content", Content);
 		Label.ShowScaling("Win!", 2);
 		List<float> Scales = new List<float>();
-		for (int i = 0; i < 60; i++) { Host.RunFrame(1 / 60f); Scales.Add(Label.transform.localScale.x); }
+		for (int i = 0; i < 60; i++) { Host.RunFrame(Scene.FrameTime); Scales.Add(Label.transform.localScale.x); }
 		Assert.Equal("Win!", Content.text);
 		Assert.True(Scales.Max() > 1.05f);
 		Assert.Equal(1, Scales.Skip(Scales.IndexOf(Scales.Max())).Min(), 3);
@@ -47,7 +47,7 @@ public class LabelAndShakeTests {
 
 	[Fact]
 	public void ShakeMovesAndComesBackOncePerCall() {
-		ShakeEffect Shaken = Wired<ShakeEffect>(null, null);
+		ShakeEffect Shaken = new GameObject("Shaken").AddComponent<ShakeEffect>();
 		Shaken.transform.position = new Vector3(2, 1, 0);
 		Shaken.CallShake(1);
 		Scene.Run(0.1f);
@@ -56,7 +56,7 @@ public class LabelAndShakeTests {
 		Shaken.CallShake(3);
 		float Farthest = 0;
 		for (int i = 0; i < 60; i++) {
-			Host.RunFrame(1 / 60f);
+			Host.RunFrame(Scene.FrameTime);
 			if (i == 0) Shaken.CallShake(5);
 			Farthest = System.Math.Max(Farthest, System.Math.Abs(Shaken.transform.position.x - 2));
 		}
