@@ -44,7 +44,7 @@ public class MoneyLabel : MonoBehaviour {
 			TextValue.transform.position = Vector2.Lerp(TextInitPos, TextInitPos + TextValue.transform.TransformDirection(0,-0.2f,0), t);
 			yield return 0;
 		}
-		if (CurrentValue <= 0) { TextValue.text = "$0.00"; } else { TextValue.text = "$" + string.Format("{0:F2}",System.Convert.ToDecimal(CurrentValue.ToString()));  }
+		if (CurrentValue <= 0) { TextValue.text = "$0.00"; } else { TextValue.text = "$" + string.Format("{0:F2}", CurrentValue);  }
 
 		t = 0;
 		while(t < 1) {
