@@ -104,7 +104,7 @@ public class MockServer : MonoBehaviour {
 			case "Three of a kind!": Multiplier = 6;  break;
 			case "Two Pairs!":       Multiplier = 4;  break;
 			case "Pair!":            Multiplier = 1;  break;
-			case "Nothing.":         Multiplier = 0;  break;
+			case "Nothing.":         Multiplier = 0;  Win = false; break;
 		}
 		// The payout scales MoneyValue from the deal, not the reduced LastBet, so the Precent
 		// split does not change the payout.

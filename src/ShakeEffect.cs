@@ -77,7 +77,9 @@ public class ShakeEffect : MonoBehaviour {
 
         }
 
-        // Clearing the handle lets the next request start a new shake.
+        // Waiting a frame lets CallShake store the handle even when no pass runs, so clearing it
+        // then lets the next request start a new shake.
+        yield return 0;
         ShakeInstance = null;
     }
 }

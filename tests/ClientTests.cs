@@ -50,14 +50,16 @@ public class ClientTests {
 		Assert.Equal("$1070.00", Game.Balance.text);
 	}
 
-	[Fact]
-	public void DoubleReturnsTheShareOutOfPlayAndRanksFiveCards() {
-		// A mixed pair earns 10 * 0.5 * 4 = 20; half of bet and earning (15) comes back, and three
-		// Nines pay the earning times 6.
-		Scene Game = Dealt(31, 0, 10, 0);
+	[Theory]
+	// A mixed pair earns 10 * 0.5 * 4 = 20; half of bet and earning (15) comes back, and three
+	// Nines pay the earning times 6.
+	[InlineData(31, "Nine  of Spades, Eight  of Spades, Nine  of Diamonds, Nine  of Hearts, Jack  of Hearts", "$1005.00", "$120.00", true)]
+	// Mixed with no rank earns 5; half of 15 comes back, and five cards with no rank pay nothing and lose.
+	[InlineData(2, "Two  of Spades, Eight  of Diamonds, Nine  of Hearts, King  of Spades, Six  of Hearts", "$997.50", "$0.00", false)]
+	public void DoubleReturnsTheShareOutOfPlayAndRanksFiveCards(int Seed, string Hand, string Balance, string Earning, bool Win) {
+		Scene Game = Dealt(Seed, 0, 10, 0);
 		NetworkClient.Instance.Double(0.5f);
 		Scene.Run(1.5f);
-		Assert.Equal("Nine  of Spades, Eight  of Spades, Nine  of Diamonds, Nine  of Hearts, Jack  of Hearts", Cards());
-		Assert.Equal(("$1005.00", "$120.00"), (Game.Balance.text, Game.Earning.text));
+		Assert.Equal((Hand, Balance, Earning, Win), (Cards(), Game.Balance.text, Game.Earning.text, NetworkClient.Instance.LastWin));
 	}
 }

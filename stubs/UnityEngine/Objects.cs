@@ -98,14 +98,13 @@ namespace UnityEngine {
 		}
 
 		/// <summary>
-		/// Runs the routine at once up to its first yield; null when it ended there, or when the
-		/// object is inactive.
+		/// Runs the routine at once up to its first yield; the handle is returned even when it ended
+		/// there, and null only when the object is inactive.
 		/// </summary>
 		public Coroutine StartCoroutine(IEnumerator routine) {
 			if (!gameObject.activeSelf) return null;
 			Coroutine Started = new Coroutine { Owner = this, Routine = routine };
-			if (!Started.Step()) return null;
-			Host.Coroutines.Add(Started);
+			if (Started.Step()) Host.Coroutines.Add(Started);
 			return Started;
 		}
 
